@@ -1,0 +1,174 @@
+using UnityEngine;
+
+/// <summary>
+/// EnemyStart holds the movement state: 0 drives, 1 flies up spinning, 2 spins sideways, 3 counts
+/// the overtake and removes the car.
+/// </summary>
+public class Enemy : MonoBehaviour {
+	private const int E_PT = 0;
+	private const int E_BZ = 1;
+	private const int E_FC = 2;
+	private const int E_END = 3;
+	private const int E_SP = -1;
+	private const int E_NULL = -2;
+	private Transform MyTramsform;
+	public int EnemyStart;
+	public int ID;
+	private bool Lift;
+	private bool Ai;
+	private float end_time;
+	void Start () {
+		MyTramsform =transform;
+			// Quaternion with components 0.7, 0, 0, -0.7 is not unit length; Unity normalizes it,
+			// giving about -90 degrees around x.
+			MyTramsform.rotation = new Quaternion(0.7f,0,0,-0.7f);
+	}
+	void SwitchEnemyCarMoveStart(int str){
+		if(EnemyStart!=str){
+			EnemyStart = str;
+		}
+	}
+	void OnEnable(){
+				
+		// Lift records which side the car spawned on; a hit on layer 11 re-sets it from the
+		// player's side so it flies away from the player.
+		if(transform.position.x>0){
+			Lift = false;
+		}else{
+			Lift = true;
+		}
+	}
+	void OnTriggerEnter(Collider other){
+		switch(other.gameObject.layer){
+		  			case 11:
+						if(transform.position.x > MainScript.mYcar.position.x){
+							Lift = false;
+						}else{
+							Lift = true;
+						}
+						SwitchEnemyCarMoveStart(2);
+		  				break;
+		  			case 12:
+						SwitchEnemyCarMoveStart(3);
+		  				break;
+		  			case 10:
+						SwitchEnemyCarMoveStart(1);
+		  				break;
+				}
+	}
+	// Update is called once per frame
+	void Update () {
+	  // GameStart 0 and 7 freeze all traffic.
+	  if((MainScript.GameStart == 0)||(MainScript.GameStart==7)){
+				return;
+			}
+			switch(EnemyStart){
+				
+				case E_PT:
+		  				if(MainScript.GameStart == 8){ //end
+							MyTramsform.Translate(Vector3.forward * Time.deltaTime * 50f,Space.World);
+							return;
+					  }
+						if(MainScript.is_des){
+						   MyTramsform.Translate(Vector3.forward * Time.deltaTime * 50f,Space.World);
+						}else{   
+		  					// At the lowest speed traffic does not scroll at all, since speed is
+		  					// relative to the player.
+		  					if(MainScript._moveSpeed == MainScript._moveSpeedMinMin){
+							 }else{
+								
+		  					// A car with ID 6 starts chasing once within 20 units in z, and only
+		  					// while lights is off.
+		  					if(ID==6 && !MainScript.lights){
+							     if(!Ai){
+
+								    if(Mathf.Abs(MyTramsform.position.z - MainScript.mYcar.position.z)<20){
+									    Ai = true;
+								    }
+								 }
+								 if(Ai){
+							       // Only x is pulled toward the player, at deltaTime*0.5 per
+							       // frame.
+							       MyTramsform.position= Vector3.Lerp(transform.position,new Vector3 (MainScript.mYcar.position.x,MyTramsform.position.y,MyTramsform.position.z),Time.deltaTime *0.5f);
+									 if(MyTramsform.position.x<MainScript.mYcar.position.x){
+										 MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x,50,MyTramsform.eulerAngles.z);
+									 }else{
+										 MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x,-50,MyTramsform.eulerAngles.z);
+									 }
+								 }
+		  					}
+		  						// Moving at player speed minus the minimum makes traffic appear to
+		  						// drive forward at the minimum speed.
+		  						MyTramsform.Translate(-Vector3.forward * Time.deltaTime * (MainScript._moveSpeed-MainScript._moveSpeedMinMin),Space.World);
+		  					
+		  					}
+							if(MainScript.lights){
+								// With lights on, cars within 4 units of the centre line steer
+								// outward at 5 units per second.
+								if(Mathf.Abs(MyTramsform.position.x)<4){
+									if(MyTramsform.position.x>0){
+										MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x,5,MyTramsform.eulerAngles.z);
+										MyTramsform.Translate(-Vector3.left*Time.deltaTime*5,Space.World);
+									}else{
+										MyTramsform.Translate(Vector3.left*Time.deltaTime*5,Space.World);
+										MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x,-5,MyTramsform.eulerAngles.z);
+									}		
+								}else{
+									MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x,0,MyTramsform.eulerAngles.z);
+						}
+							}else{
+									MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x,0,MyTramsform.eulerAngles.z);
+							}
+						}
+					
+				    
+					break;
+				case E_FC:
+				   if(Lift){
+					   MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x,MyTramsform.eulerAngles.y-3,MyTramsform.eulerAngles.z);
+					   MyTramsform.Translate(Vector3.left * Time.deltaTime*MainScript.last_sp,Space.World);
+				   }else{
+					   MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x,MyTramsform.eulerAngles.y+3,MyTramsform.eulerAngles.z);
+			           MyTramsform.Translate(-Vector3.left * Time.deltaTime*MainScript.last_sp,Space.World);
+				   }
+				  MyTramsform.Translate(Vector3.forward * Time.deltaTime*MainScript.last_sp/3,Space.World);
+					// Both hit states last just over 2 seconds before switching to state 3.
+					if (end_time > 2) {
+						SwitchEnemyCarMoveStart (E_END);
+						end_time = 0;
+					} else {
+						end_time += Time.deltaTime;
+					}
+					
+					break;
+				case E_BZ:
+				  if(end_time > 2){
+		  			SwitchEnemyCarMoveStart(E_END);
+						end_time = 0;
+				  }else{
+					end_time += Time.deltaTime;
+				  }
+				   MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x+5,MyTramsform.eulerAngles.y+3,MyTramsform.eulerAngles.z+1);
+				  MyTramsform.Translate(Vector3.up * Time.deltaTime*25f,Space.World);
+				   if(Lift){
+					   MyTramsform.Translate(Vector3.left * Time.deltaTime*20f,Space.World);
+				   }else{
+			           MyTramsform.Translate(-Vector3.left * Time.deltaTime*20f,Space.World);
+				   }
+				    MyTramsform.Translate(-Vector3.forward * Time.deltaTime*MainScript._moveSpeed/20,Space.World);
+					break;
+				case E_NULL:
+					break;
+				case E_END:
+					// State 3 runs once: the counts rise and the object is destroyed the same
+					// frame.
+					MainScript.Overtaking +=1;
+					MainScript.Overtake +=1;
+					MainScript.AllOvertake +=1;
+					LoadData.SetAllOvertake();
+					Destroy(gameObject);
+					break;
+
+			}
+	}
+}
