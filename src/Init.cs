@@ -32,6 +32,7 @@ public class Init : MonoBehaviour {
 		LoadData.Get_JinDaoDan();
 		LoadData.Get_Ach_data();
 		LoadData.GetShiwan();
+		AndroidLinker.Create<Android>(AndroidLinker.PF_ANDROID);
 		// All saved values are read before the menu load starts.
 		StartCoroutine(this.loadScene());
 	}

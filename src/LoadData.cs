@@ -229,8 +229,8 @@ public class LoadData : MonoBehaviour {
 	
 	public static void Get_carColor()
 	{
-	 
-	
+		for(int i=0;i<carColor.Length;i++)
+			UI.car_current_color[i]=PlayerPrefs.GetInt(carColor[i]);
 	}
 	
 	public static void Set_HigScore()

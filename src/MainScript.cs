@@ -2943,7 +2943,7 @@ public class MainScript : ContralGameObject
             lasadd_time = UI.startime[UI.map_id, 1];
             if (YouTime <= lasadd_time)
             {
-                if (UI.mapdate[UI.map_id] == 2)
+                if (UI.mapdate[UI.map_id] >= 2)
                 {
                     addDiam = 0;
                 }
@@ -2960,7 +2960,7 @@ public class MainScript : ContralGameObject
             }
             else
             {
-                if (UI.mapdate[UI.map_id] == 1)
+                if (UI.mapdate[UI.map_id] >= 1)
                 {
                     addDiam = 0;
                 }
@@ -2972,11 +2972,12 @@ public class MainScript : ContralGameObject
             }
 
         }
-        // This adds the map's coin reward; win() also added it before calling this.
-        UI.Gold += UI.maplevegold[UI.map_id];
         UI.Gold += addDiam * 100;
         LoadData.SetGolds();
-        UI.mapdate[UI.map_id] = lvstar + 1;
+        if (UI.mapdate[UI.map_id] < lvstar + 1)
+        {
+            UI.mapdate[UI.map_id] = lvstar + 1;
+        }
         LoadData.SetMapdate();
     }
 

@@ -189,7 +189,7 @@ public class xuanzhuan : MonoBehaviour
 			return;
 		if(carid==UI.CarID)
 		{
-			Mytransform.eulerAngles=new Vector3(Mytransform.eulerAngles.x, Mytransform.eulerAngles.y, 0+Time.fixedDeltaTime*100);
+			Mytransform.eulerAngles=new Vector3(Mytransform.eulerAngles.x, Mytransform.eulerAngles.y, Mytransform.eulerAngles.z+Time.fixedDeltaTime*100);
 		}
 		else
 		{

@@ -25,7 +25,7 @@ public class Test : MonoBehaviour
 		}
 		if(Input.GetKey(KeyCode.S))
 		{
-			rigidbody.AddForce(-transform.up * 3);
+			rigidbody.AddForce(transform.up * 3);
 		}
 		if(Input.GetKey(KeyCode.A))
 		{
