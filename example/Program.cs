@@ -59,9 +59,15 @@ public static class Program
 		Input.touches = t.phase == TouchPhase.Ended ? new Touch[0] : new Touch[] { new Touch { position = t.position, phase = TouchPhase.Stationary } };
 	}
 
-	// One line a box; a row of digit glyphs cut from a number strip reads as its number.
 	static void Print()
 	{
+		foreach (string line in ScreenLines()) Console.WriteLine(line);
+	}
+
+	/// <summary>One line a box drawn in the last frame; a row of digit glyphs cut from a number strip reads as its number.</summary>
+	public static List<string> ScreenLines()
+	{
+		List<string> lines = new List<string>();
 		List<GUIBox> boxes = GUI.drawn;
 		for (int i = 0; i < boxes.Count; i++)
 		{
@@ -74,13 +80,14 @@ public static class Program
 					&& Math.Abs(boxes[i].group.x - (b.group.x + (i - first) * b.group.width)) < 0.01f; i++)
 					number += Digit(boxes[i]);
 				i--;
-				Console.WriteLine("  " + b.style + " " + number + " at " + b.group.x + "," + b.group.y);
+				lines.Add("  " + b.style + " " + number + " at " + b.group.x + "," + b.group.y);
 				continue;
 			}
 			Rect r = b.rect;
 			if (b.grouped) { r.x += b.group.x; r.y += b.group.y; }
-			Console.WriteLine("  " + b.style + (string.IsNullOrEmpty(b.text) ? "" : " \"" + b.text + "\"") + " " + r + (b.grouped ? " in " + b.group : ""));
+			lines.Add("  " + b.style + (string.IsNullOrEmpty(b.text) ? "" : " \"" + b.text + "\"") + " " + r + (b.grouped ? " in " + b.group : ""));
 		}
+		return lines;
 	}
 
 	static int Digit(GUIBox b)

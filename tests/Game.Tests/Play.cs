@@ -40,7 +40,7 @@ static class Play
 		Lines("frames 2", mode == 1 ? Endless : MapMode, Go);
 		if (mode == 0) Lines(Map0);
 		Until(() => MainScript.GameStart == MainScript.G_START);
-		return (MainScript)MainScript.mYcar.GetComponent<MainScript>();
+		return Car;
 	}
 
 	public static void Lines(params string[] lines)
@@ -56,6 +56,25 @@ static class Play
 	}
 
 	public static GUIBox Drawn(string style) { return GUI.drawn.Find(b => b.style == style); }
+
+	/// <summary>The number that the last frame drew as digit glyphs at the point, as the example's screen reads it.</summary>
+	public static int Number(string at)
+	{
+		string line = Program.ScreenLines().Find(l => l.EndsWith(" at " + at));
+		Assert.True(line != null, "no number at " + at);
+		return int.Parse(line.Trim().Split(' ')[1]);
+	}
+
+	public static MainScript Car { get { return MainScript.mYcar.GetComponent<MainScript>(); } }
+
+	/// <summary>A pickup or car placed on the player's car, met in the next fixed step.</summary>
+	public static GameObject Meet(string path, float y = 0)
+	{
+		GameObject met = Place(path, MainScript.mYcar.position.x, MainScript.mYcar.position.z, y);
+		Until(() => Time.timeScale > 0);
+		Lines("frames 1");
+		return met;
+	}
 
 	/// <summary>A copy of the prefab at the path, placed in the road, as the pools place them.</summary>
 	public static GameObject Place(string path, float x, float z, float y = 0)
