@@ -19,7 +19,7 @@ namespace UnityEngine
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None = 0, Escape = 27, A = 97, D = 100, S = 115, W = 119 }
+	public enum KeyCode { Escape = 27, A = 97, D = 100, S = 115, W = 119 }
 
 	public struct Touch
 	{
