@@ -29,6 +29,9 @@ public class Enemy : MonoBehaviour {
 		}
 	}
 	void OnEnable(){
+		EnemyStart = E_PT;
+		end_time = 0;
+		Ai = false;
 				
 		// Lift records which side the car spawned on; a hit on layer 11 re-sets it from the
 		// player's side so it flies away from the player.

@@ -782,6 +782,7 @@ public class MainScript : ContralGameObject
                         wudi = true;
                         texiao.gameObject.SetActiveRecursively(true);
                         baohuduNo--;
+                        LoadData.Set_JinDaoDan();
                         print(" baohu  ");
                     }
                     else
@@ -803,6 +804,7 @@ public class MainScript : ContralGameObject
                         LoadData.SetAllNitNo();
                         SwitchCarMoveStart(CAR_3ST);
                         danqiNo--;
+                        LoadData.Set_JinDaoDan();
                     }
                     else
                     {
@@ -1321,6 +1323,7 @@ public class MainScript : ContralGameObject
                     teachindex = 6;
                     jiaoxue_bool[3] = true;
                     hddaodan++;
+                    LoadData.Set_JinDaoDan();
                     break;
                 case 0:				//护盾
                     wudi = true;
@@ -1493,6 +1496,9 @@ public class MainScript : ContralGameObject
         _moveSpeed = _moveSpeedMin;
         _manipulation = 0;
         is_des = false;
+        lihuaindex = 0;
+        win_time = 0;
+        win_x = 300;
     }
 
     /// <summary>
@@ -2687,6 +2693,7 @@ public class MainScript : ContralGameObject
     {
         if (action_time > 2)
         {
+            LoadData.SetAlldist();
 
             for (int i = 0; i < 7; i++)
             {//	0   500 m
@@ -2837,6 +2844,11 @@ public class MainScript : ContralGameObject
         {
             ingTask = true;
             YouTime = fen * 60 + miao;
+            if (HigScore < scoreadd)
+            {
+                HigScore = scoreadd;
+                LoadData.Set_HigScore();
+            }
             run_time();
             SwitchGameStar(G_WIN);
             UI.Gold += UI.maplevegold[UI.map_id];

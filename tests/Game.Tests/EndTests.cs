@@ -30,6 +30,7 @@ public class EndTests
 		Play.Lines("frames 150");
 		Assert.Null(Play.Drawn("Aching"));
 		Assert.InRange(PlayerPrefs.GetInt("Ach1"), 500, (int)MainScript.AllDist);
+		Assert.InRange(PlayerPrefs.GetInt("alds"), PlayerPrefs.GetInt("Ach1"), (int)MainScript.AllDist);
 	}
 
 	[Fact]
@@ -42,6 +43,7 @@ public class EndTests
 			Assert.Equal(Play.Private<int>(car, "GainGold") + 100 + 300, UI.Gold);
 			Assert.Equal(UI.Gold, PlayerPrefs.GetInt("gold"));
 			Assert.Equal(3, PlayerPrefs.GetInt("mp0"));
+			Assert.Equal(Play.Private<int>(car, "scoreadd"), PlayerPrefs.GetInt("topScore"));
 			Play.Lines("frames 1");
 			Assert.NotNull(Play.Drawn("lihua"));
 			Play.Until(() => GUI.drawn.FindAll(b => b.style == "xing1").Count == 3, 300);
@@ -129,6 +131,9 @@ public class EndTests
 			Assert.NotNull(Play.Drawn("jiesuan"));
 			Play.Lines("tap 337 622");
 			Assert.Equal(MainScript.G_Read, MainScript.GameStart);
+			Play.Until(() => MainScript.GameStart == MainScript.G_WIN, 800);
+			Play.Lines("frames 1");
+			Assert.Equal(-60f, Play.Drawn("lihua")?.rect.x);
 			Play.Until(() => MainScript.GameStart == MainScript.G_END, 800);
 			Play.Lines("tap 146 622", "frames 1");
 			Assert.True(GameObject.Find("MenuList"));

@@ -102,6 +102,13 @@ public class RaceTests
 		Play.Until(() => shot.GetComponent<Enemy>().EnemyStart == 1, 60);
 		Play.Lines("frames 10");
 		Assert.True(shot.transform.position.y > 1);
+
+		// A car that the player crashed into is put away by the lost life and handed out again by the pool.
+		Play.Until(() => !Play.Private<bool>(Play.Car, "wudi"));
+		GameObject crashed = Play.Private<MemberManager>(Play.Car, "EnemyManager").AddMember("car02", "EnemyCar", MainScript.mYcar.position);
+		Play.Until(() => !crashed.active, 200);
+		crashed.SetActiveRecursively(true);
+		Assert.Equal(0, crashed.GetComponent<Enemy>().EnemyStart);
 	}
 
 	[Fact]
@@ -126,6 +133,7 @@ public class RaceTests
 		int missiles = MainScript.hddaodan;
 		Play.Meet("Daoju/daodan", 2);
 		Assert.Equal(missiles + 1, MainScript.hddaodan);
+		Assert.Equal(MainScript.hddaodan, PlayerPrefs.GetInt("hddaodan"));
 
 		Play.Meet("Daoju/DanQi", 2);
 		Assert.Equal(57.5f, Play.Drawn("but1").rect.width, 1);
@@ -196,6 +204,7 @@ public class RaceTests
 		Play.Lines(Play.Shield, Play.Nitro, "frames 50");
 		Assert.Equal(0, MainScript.baohuduNo);
 		Assert.Equal(0, MainScript.danqiNo);
+		Assert.Equal(0, PlayerPrefs.GetInt("baohu") + PlayerPrefs.GetInt("danqin"));
 		Assert.True(GameObject.Find("baohu"));
 		Assert.True(GameObject.Find("liuguang"));
 		Assert.True(MainScript._moveSpeed > 41);
