@@ -40,9 +40,7 @@ public static class Scenes
 		}
 		for (int i = 0; i < 5; i++)
 		{
-			// Turned round, so the map's own forward runs back down the road.
 			GameObject map = new GameObject(i.ToString());
-			map.transform.eulerAngles = new Vector3(0, 180, 0);
 			GameObject floor = Child(map, "Floor");
 			floor.AddComponent<MeshFilter>().mesh.bounds.size = new Vector3(20, 200, 0);
 			floor.AddComponent<MeshRenderer>();

@@ -120,7 +120,7 @@ public class Map1 : MonoBehaviour
         if (!map) return;
         if (map.transform.position.z < -floorSize.y)
         {
-            map.transform.Translate(-2 * floorSize.y * Vector3.forward);
+            map.transform.Translate(2 * floorSize.y * Vector3.forward);
         }
     }
     public float GetMoveSpeed()
