@@ -65,7 +65,7 @@ public class Init : MonoBehaviour {
 		oldMatrix=GUI.matrix;
 		
 		GUIUtility.RotateAroundPivot(ang,new Vector2(0.896f*Screen.width,0.9375f*Screen.height));
-		GUI.Box(new Rect(0.792f*Screen.width, 0.875f*Screen.height, 0.208f*Screen.width, 0.125f*Screen.height),string.Empty,"0");
+		GUI.Box(new Rect(0.792f*MainScript.ScreenWidth, 0.875f*MainScript.ScreenHeight, 0.208f*MainScript.ScreenWidth, 0.125f*MainScript.ScreenHeight),string.Empty,"0");
 		GUI.matrix=oldMatrix;
 	}
 	

@@ -2651,7 +2651,7 @@ public class MainScript : ContralGameObject
                     {
                         draw_ach_sw = 2;
                     }
-                    else
+                    else if (Event.current.type == EventType.Repaint)
                     {
                         ach_time += Time.deltaTime;
                     }

@@ -78,7 +78,7 @@ public class VirtualJoystick : MonoBehaviour
                     }
                 }
             }
-            else if (touch.phase == TouchPhase.Ended)
+            else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
             {
                 if (showVir)
                 {

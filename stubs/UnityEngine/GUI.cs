@@ -39,6 +39,15 @@ namespace UnityEngine
 		public static void EndGroup() { groups.Pop(); }
 	}
 
+	public enum EventType { Repaint }
+
+	/// <summary>The GUI event being handled: the stand-in calls OnGUI once a frame, as the repaint.</summary>
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	public static class GUIUtility
 	{
 		public static void RotateAroundPivot(float angle, Vector2 pivotPoint)
