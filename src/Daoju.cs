@@ -27,7 +27,7 @@ public class Daoju : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(MainScript.GameStart==1){
+		if(MainScript.GameStart==MainScript.G_START){
 			if(ID == 2){
 				if(!moveto){
 					// Attraction starts only with the magnet on, the car not destroyed, and the

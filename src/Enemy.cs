@@ -49,26 +49,26 @@ public class Enemy : MonoBehaviour {
 						}else{
 							Lift = true;
 						}
-						SwitchEnemyCarMoveStart(2);
+						SwitchEnemyCarMoveStart(E_FC);
 		  				break;
 		  			case 12:
-						SwitchEnemyCarMoveStart(3);
+						SwitchEnemyCarMoveStart(E_END);
 		  				break;
 		  			case 10:
-						SwitchEnemyCarMoveStart(1);
+						SwitchEnemyCarMoveStart(E_BZ);
 		  				break;
 				}
 	}
 	// Update is called once per frame
 	void Update () {
-	  // GameStart 0 and 7 freeze all traffic.
-	  if((MainScript.GameStart == 0)||(MainScript.GameStart==7)){
+	  // G_STOP and G_SHOP freeze all traffic.
+	  if((MainScript.GameStart == MainScript.G_STOP)||(MainScript.GameStart==MainScript.G_SHOP)){
 				return;
 			}
 			switch(EnemyStart){
 				
 				case E_PT:
-		  				if(MainScript.GameStart == 8){ //end
+		  				if(MainScript.GameStart == MainScript.G_WIN){ //end
 							MyTramsform.Translate(Vector3.forward * Time.deltaTime * 50f,Space.World);
 							return;
 					  }

@@ -10,7 +10,7 @@ public class MainScript : ContralGameObject
 {
 
     /// <summary>
-    /// Screen-state codes kept in GameStart. Values 5 and 7 make OnGUI return early, so those
+    /// Screen-state codes kept in GameStart. G_ACH and G_SHOP make OnGUI return early, so those
     /// screens are drawn elsewhere.
     /// </summary>
     public const int G_Read = 6;
@@ -40,8 +40,7 @@ public class MainScript : ContralGameObject
     public static int hddaodan;
 
     /// <summary>
-    /// Car movement states handled by Car_move. Code elsewhere compares CarMoveStart with the bare
-    /// number 3, so CAR_3ST must keep that value.
+    /// Car movement states handled by Car_move.
     /// </summary>
     private const int CAR_OVERST = -1;
     private const int CAR_0ST = 0;		//减速
@@ -508,7 +507,7 @@ public class MainScript : ContralGameObject
                 break;
         }
 
-        if (CarMoveStart != 3)
+        if (CarMoveStart != CAR_3ST)
         {
             liuguang.SetActiveRecursively(false);
         }
@@ -695,7 +694,7 @@ public class MainScript : ContralGameObject
     /// </summary>
     void Speed_0ST()
     {
-        if (CarMoveStart_last == 3)
+        if (CarMoveStart_last == CAR_3ST)
         {
             _addMoveSpeedTime = 0;
         }
@@ -835,7 +834,7 @@ public class MainScript : ContralGameObject
             case G_START:				//开始状态
                 if (!shacheIs)
                 {
-                    if (CarMoveStart != 3)
+                    if (CarMoveStart != CAR_3ST)
                     {
                         SwitchCarMoveStart(CAR_2ST);
                     }
@@ -876,7 +875,7 @@ public class MainScript : ContralGameObject
                     shacheIs = false;
                 }
 
-                if (CarMoveStart != 3)
+                if (CarMoveStart != CAR_3ST)
                 {
                     SwitchCarMoveStart(CAR_1ST);
                 }
@@ -897,7 +896,7 @@ public class MainScript : ContralGameObject
     /// </summary>
     void MainCamera()
     {
-        if (CarMoveStart == 3)
+        if (CarMoveStart == CAR_3ST)
         {
             if (emovex + Time.fixedDeltaTime * 5 < 5)
             {
@@ -1418,7 +1417,7 @@ public class MainScript : ContralGameObject
                         return;
                     }
 
-                    if (CarMoveStart == 3)
+                    if (CarMoveStart == CAR_3ST)
                     {
                         return;
                     }
@@ -1447,7 +1446,7 @@ public class MainScript : ContralGameObject
                 return;
             }
 
-            if (CarMoveStart == 3)
+            if (CarMoveStart == CAR_3ST)
             {
                 return;
             }
@@ -1631,7 +1630,7 @@ public class MainScript : ContralGameObject
     /// </summary>
     void OnGUI()
     {
-        if (GameStart == 5 || GameStart == 7)
+        if (GameStart == G_ACH || GameStart == G_SHOP)
         {
             return;
         }
@@ -1852,21 +1851,21 @@ public class MainScript : ContralGameObject
     }
 
     /// <summary>
-    /// Draws the box, then checks up to 6 touches. Only a touch in state 4 inside the rect counts,
-    /// and it is set to 0 so only one button handles it.
+    /// Draws the box, then checks every touch. Only a touch released (TS_UP) inside the rect counts,
+    /// and it is set to TS_FREE so only one button handles it.
     /// </summary>
     public bool Button(Rect rect, string con, GUIStyle style)
     {
         GUI.Box(rect, con, style);
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < GameTouch.TOUCH_COUNT; i++)
         {
             position.x = GameTouch.convertPositions[i].x / UI.autoScaleWidth;
             position.y = GameTouch.convertPositions[i].y / UI.autoScaleHeight;
             if (rect.Contains(position))
             {
-                if (GameTouch.touchStates[i] == 4)
+                if (GameTouch.touchStates[i] == GameTouch.TS_UP)
                 {
-                    GameTouch.touchStates[i] = 0;
+                    GameTouch.touchStates[i] = GameTouch.TS_FREE;
                     PlayMusie(music_click);
                     return true;
                 }
@@ -2509,7 +2508,7 @@ public class MainScript : ContralGameObject
                 win();
                 run_gold_is();
                 break;
-            case 8:
+            case G_WIN:
                 Run_win();
                 break;
         }

@@ -76,7 +76,7 @@ public class Map1 : MonoBehaviour
     private float speedScale = 1f;
     void Update()
     {
-        if (MainScript.GameStart != 1)
+        if (MainScript.GameStart != MainScript.G_START)
             return;
 
         FastMove();

@@ -310,7 +310,7 @@ public class UI : MonoBehaviour {
 	{
 		GUI.Box(rect,con,style);
 		Vector2 position=new Vector2();
-		for(int i=0;i<6;i++)
+		for(int i=0;i<GameTouch.TOUCH_COUNT;i++)
 		{
 			position.x=GameTouch.convertPositions[i].x/autoScaleWidth;
 			position.y=GameTouch.convertPositions[i].y/autoScaleHeight;
