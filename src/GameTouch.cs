@@ -69,7 +69,7 @@ public class GameTouch : MonoBehaviour {
 					convertPositions[i]=Vector2.zero;
 				} else {
 					touchStates[i] = GetTouchState(i);
-					positions[i] = (Vector3)Input.touches[i].position;
+					positions[i] = Input.touches[i].position;
 					convertPositions[i]=new Vector2(positions[i].x,Screen.height-positions[i].y);
 				}
 			}

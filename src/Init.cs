@@ -15,8 +15,8 @@ public class Init : MonoBehaviour {
 		skin=Resources.Load("Skin/LoadSkin") as GUISkin;
 		// These factors map the fixed design resolution onto the real screen, because OnGUI draws
 		// in design units.
-		UI.autoScaleWidth=(float)Screen.width/(float)MainScript.ScreenWidth;
-		UI.autoScaleHeight=(float)Screen.height/(float)MainScript.ScreenHeight;
+		UI.autoScaleWidth=Screen.width/MainScript.ScreenWidth;
+		UI.autoScaleHeight=Screen.height/MainScript.ScreenHeight;
 		UI.autoScale=new Vector3(UI.autoScaleWidth, UI.autoScaleHeight, 1);
 		LoadData.GetTeaching();
 		LoadData.GetGenuines();

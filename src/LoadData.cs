@@ -163,12 +163,9 @@ public class LoadData : MonoBehaviour {
 	
 	public static void SetCarUn()
 	{
-	int dt=0;
 		for(int i=0;i<UI.Unlock.Length;i++)
 		{
-			dt=UI.Unlock[i]?1:0;
-			
-			PlayerPrefs.SetInt(carUn[i], dt);
+			PlayerPrefs.SetInt(carUn[i], UI.Unlock[i]?1:0);
 			
 		}
 	}
@@ -176,15 +173,12 @@ public class LoadData : MonoBehaviour {
 	
 	public static void GetCarUn()
 	{
-		int dt=0;
 		// The loop starts at 1, so UI.Unlock[0] is never read from prefs and keeps its current
 		// value.
 		for(int i=1;i<carUn.Length;i++)
 		{
 			
-			dt=PlayerPrefs.GetInt(carUn[i]);
-			
-			UI.Unlock[i]=(dt==0?false:true);
+			UI.Unlock[i]=PlayerPrefs.GetInt(carUn[i])!=0;
 			
 		}
 	}

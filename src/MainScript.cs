@@ -440,11 +440,10 @@ public class MainScript : ContralGameObject
     /// </summary>
     void CreateCar()
     {
-        GameObject Mycar = (GameObject)Instantiate((GameObject)Resources.Load("Mycar/" + UI.CarID), mYcar.position, Quaternion.identity);
+        GameObject Mycar = (GameObject)Instantiate(Resources.Load("Mycar/" + UI.CarID), mYcar.position, Quaternion.identity);
         Mycar.transform.eulerAngles = new Vector3(270, 180, 0);
         Mycar.transform.parent = mYcar.transform;
-        var mr = ((MeshRenderer)Mycar.transform.GetChild(0).GetComponent<MeshRenderer>());
-        mr.renderer.material.mainTexture = (Texture)Resources.Load("Mycar/" + UI.texture_name[UI.CarID * 4 + UI.car_current_color[UI.CarID]]);
+        Mycar.transform.GetChild(0).GetComponent<MeshRenderer>().material.mainTexture = (Texture)Resources.Load("Mycar/" + UI.texture_name[UI.CarID * 4 + UI.car_current_color[UI.CarID]]);
     }
 
     private float CarZ;
@@ -941,20 +940,16 @@ public class MainScript : ContralGameObject
             switch (UI.map_id)
             {
                 case 1:
-                    int in1 = UnityEngine.Random.Range(0, map1.Length);
-                    AttackManager.AddMember(map1[in1], "Attk", new Vector3(pointlist2[UnityEngine.Random.Range(0, 2)], 0, -22));
+                    AttackManager.AddMember(map1[UnityEngine.Random.Range(0, map1.Length)], "Attk", new Vector3(pointlist2[UnityEngine.Random.Range(0, 2)], 0, -22));
                     break;
                 case 2:
-                    in1 = UnityEngine.Random.Range(0, map2.Length);
-                    AttackManager.AddMember(map2[in1], "Attk", new Vector3(pointlist2[UnityEngine.Random.Range(0, 2)], 0, -22));
+                    AttackManager.AddMember(map2[UnityEngine.Random.Range(0, map2.Length)], "Attk", new Vector3(pointlist2[UnityEngine.Random.Range(0, 2)], 0, -22));
                     break;
                 case 3:
-                    in1 = UnityEngine.Random.Range(0, map3.Length);
-                    AttackManager.AddMember(map3[in1], "Attk", new Vector3(pointlist2[UnityEngine.Random.Range(0, 2)], 0, -22));
+                    AttackManager.AddMember(map3[UnityEngine.Random.Range(0, map3.Length)], "Attk", new Vector3(pointlist2[UnityEngine.Random.Range(0, 2)], 0, -22));
                     break;
                 case 4:
-                    in1 = UnityEngine.Random.Range(0, map4.Length);
-                    AttackManager.AddMember(map4[in1], "Attk", new Vector3(pointlist2[UnityEngine.Random.Range(0, 2)], 0, -22));
+                    AttackManager.AddMember(map4[UnityEngine.Random.Range(0, map4.Length)], "Attk", new Vector3(pointlist2[UnityEngine.Random.Range(0, 2)], 0, -22));
                     break;
             }
 
@@ -1069,8 +1064,7 @@ public class MainScript : ContralGameObject
 
         if (Attack_time > 6 - nandu)
         {
-            int in1 = UnityEngine.Random.Range(0, zhangai.Length);
-            AttackManager.AddMember(zhangai[in1], "Attk", new Vector3(pointlist2[UnityEngine.Random.Range(0, 2)], 0, -22));
+            AttackManager.AddMember(zhangai[UnityEngine.Random.Range(0, zhangai.Length)], "Attk", new Vector3(pointlist2[UnityEngine.Random.Range(0, 2)], 0, -22));
             Attack_time = 0;
 
             // Every obstacle comes with icon 4 in one of the two side lanes.
@@ -1367,20 +1361,19 @@ public class MainScript : ContralGameObject
                     add_gold_y = 0;
                     // 30% of coins are worth 10 and the rest 5. gold_iocn picks the label sprite
                     // for that value.
-                    int it = UnityEngine.Random.Range(0, 100);
-                    int num;
-                    if (it > 70)
+                    int gold;
+                    if (UnityEngine.Random.Range(0, 100) > 70)
                     {
                         gold_iocn = 1;
-                        num = 10;
+                        gold = 10;
                     }
                     else
                     {
                         gold_iocn = 0;
-                        num = 5;
+                        gold = 5;
                     }
-                    GainGold += num;
-                    UI.Gold += num;
+                    GainGold += gold;
+                    UI.Gold += gold;
                     if (MainScript.MusicSetting == true)
                     {
                         music_Gold.Play();
@@ -1403,7 +1396,7 @@ public class MainScript : ContralGameObject
                     {
                         PlayMusie(music_turn);
                         _moveSpeed -= 20;
-                        Debug.Log((" id " + mDaoju.ID));
+                        Debug.Log(" id " + mDaoju.ID);
                     }
 
                     break;
@@ -2095,14 +2088,13 @@ public class MainScript : ContralGameObject
     /// </summary>
     public static void draw_no(int no, float x, float y)
     {
-        string no1 = no.ToString();
-        int end = no1.Length;
+        int end = no.ToString().Length;
         for (int i = 0; i < end; i++)
         {
             // Example: no = 305 has end 3. Place values are 100, 10 and 1, giving digits 3, 0 and
             // 5.
-            int sp = (int)Mathf.Pow(10, (end - (i + 1)));
-            int no2 = (no / sp % 10);
+            int sp = (int)Mathf.Pow(10, end - (i + 1));
+            int no2 = no / sp % 10;
             GUI.BeginGroup(new Rect(x + i * 18.6f, y, 18.6f, 24));
             GUI.Box(new Rect(-no2 * 18.6f, 0, 186, 24), string.Empty, "goldno");
             GUI.EndGroup();
@@ -2114,13 +2106,12 @@ public class MainScript : ContralGameObject
     /// </summary>
     public static void draw_no_new(int no, float x, float y)
     {
-        string no1 = no.ToString();
-        int end = no1.Length;
+        int end = no.ToString().Length;
 
         for (int i = 0; i < end; i++)
         {
-            int sp = (int)Mathf.Pow(10, (end - (i + 1)));
-            int no2 = (no / sp % 10);
+            int sp = (int)Mathf.Pow(10, end - (i + 1));
+            int no2 = no / sp % 10;
             GUI.BeginGroup(new Rect(x + i * 12, y, 12, 17));
             GUI.Box(new Rect(-no2 * 12, 0, 120, 17), string.Empty, "shuzi");
             GUI.EndGroup();

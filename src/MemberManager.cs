@@ -124,10 +124,8 @@ public class MemberManager
 	/// </summary>
 	public GameObject AddMember(string name,Vector3 position,Quaternion rotation,Transform father)
 	{
-		GameObject returnObj = null;
 		GameObject source = GetMemberPrefabs (name);
-		returnObj = CreateMember (source, father, position, rotation);
-		return returnObj;
+		return CreateMember (source, father, position, rotation);
 	}
 
 	public GameObject ShowMember(Transform branch)
@@ -185,7 +183,7 @@ public class MemberManager
 		Transform trans;
 		if (!branchs.TryGetValue (name, out trans)) {
 			trans = (Object.Instantiate (Resources.Load ("pathgo/path")) as GameObject).transform;
-			trans.transform.parent = kind;
+			trans.parent = kind;
 			trans.name = name;
 			branchs.Add(name,trans);
 		}
@@ -198,7 +196,7 @@ public class MemberManager
 	}
 	GameObject CreateMember(GameObject source,Transform father,Vector3 position,Quaternion rotaion)
 	{
-		GameObject newObj = (Object.Instantiate (source, position, rotaion)) as GameObject;
+		GameObject newObj = Object.Instantiate (source, position, rotaion) as GameObject;
 		newObj.transform.parent = father;
 		// Instantiate adds "(Clone)" to the name, so the source name is copied back;
 		// ShowMember(name, branch) matches on this name.
@@ -211,7 +209,7 @@ public class MemberManager
 	/// </summary>
 	GameObject CreateMember(Object source,Transform father,Vector3 position,Quaternion rotaion)
 	{
-		GameObject newObj = (Object.Instantiate (source, position, rotaion)) as GameObject;
+		GameObject newObj = Object.Instantiate (source, position, rotaion) as GameObject;
 		newObj.transform.parent = father;
 		return newObj;
 	}

@@ -136,8 +136,7 @@ public class mapAnimationScript : MonoBehaviour {
 	/// appears.
 	/// </summary>
 	void Start () {
-		float time = Time.time * fps;
-		startindex = (int)time;
+		startindex = (int)(Time.time * fps);
 	}
 	
 	void Update () {
