@@ -7,7 +7,7 @@ public class Data : MonoBehaviour {
 	/// <summary>
 	/// Entries appear to give the used task count per row of Task; none exceeds its 6 columns.
 	/// </summary>
-	public static int[] TsskLengtg = new int[]{5,5,3,3,6,5,5,1,1};
+	public static int[] TaskLength = new int[]{5,5,3,3,6,5,5,1,1};
 	void Start () {
 		
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Destory_Obj : MonoBehaviour {
 	
-	Transform MyTramsform;
+	Transform MyTransform;
 	public float time;
 
 	float dltime;
@@ -10,7 +10,7 @@ public class Destory_Obj : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		MyTramsform=transform;
+		MyTransform=transform;
 		
 	}
 	
@@ -23,6 +23,6 @@ public class Destory_Obj : MonoBehaviour {
 	    if(dltime>time)Destroy(gameObject);
 		
 		// The object moves toward world -z at the shared game speed.
-		MyTramsform.Translate(-Vector3.forward*Time.deltaTime*MainScript._moveSpeed, Space.World);
+		MyTransform.Translate(-Vector3.forward*Time.deltaTime*MainScript._moveSpeed, Space.World);
 	}
 }

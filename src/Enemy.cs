@@ -11,17 +11,17 @@ public class Enemy : MonoBehaviour {
 	private const int E_END = 3;
 	private const int E_SP = -1;
 	private const int E_NULL = -2;
-	private Transform MyTramsform;
+	private Transform MyTransform;
 	public int EnemyStart;
 	public int ID;
 	private bool Lift;
 	private bool Ai;
 	private float end_time;
 	void Start () {
-		MyTramsform =transform;
+		MyTransform =transform;
 			// Quaternion with components 0.7, 0, 0, -0.7 is not unit length; Unity normalizes it,
 			// giving about -90 degrees around x.
-			MyTramsform.rotation = new Quaternion(0.7f,0,0,-0.7f);
+			MyTransform.rotation = new Quaternion(0.7f,0,0,-0.7f);
 	}
 	void SwitchEnemyCarMoveStart(int str){
 		if(EnemyStart!=str){
@@ -69,11 +69,11 @@ public class Enemy : MonoBehaviour {
 				
 				case E_PT:
 		  				if(MainScript.GameStart == MainScript.G_WIN){ //end
-							MyTramsform.Translate(Vector3.forward * Time.deltaTime * 50f,Space.World);
+							MyTransform.Translate(Vector3.forward * Time.deltaTime * 50f,Space.World);
 							return;
 					  }
 						if(MainScript.is_des){
-						   MyTramsform.Translate(Vector3.forward * Time.deltaTime * 50f,Space.World);
+						   MyTransform.Translate(Vector3.forward * Time.deltaTime * 50f,Space.World);
 						}else{   
 		  					// At the lowest speed traffic does not scroll at all, since speed is
 		  					// relative to the player.
@@ -85,42 +85,42 @@ public class Enemy : MonoBehaviour {
 		  					if(ID==6 && !MainScript.lights){
 							     if(!Ai){
 
-								    if(Mathf.Abs(MyTramsform.position.z - MainScript.mYcar.position.z)<20){
+								    if(Mathf.Abs(MyTransform.position.z - MainScript.mYcar.position.z)<20){
 									    Ai = true;
 								    }
 								 }
 								 if(Ai){
 							       // Only x is pulled toward the player, at deltaTime*0.5 per
 							       // frame.
-							       MyTramsform.position= Vector3.Lerp(transform.position,new Vector3 (MainScript.mYcar.position.x,MyTramsform.position.y,MyTramsform.position.z),Time.deltaTime *0.5f);
-									 if(MyTramsform.position.x<MainScript.mYcar.position.x){
-										 MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x,50,MyTramsform.eulerAngles.z);
+							       MyTransform.position= Vector3.Lerp(transform.position,new Vector3 (MainScript.mYcar.position.x,MyTransform.position.y,MyTransform.position.z),Time.deltaTime *0.5f);
+									 if(MyTransform.position.x<MainScript.mYcar.position.x){
+										 MyTransform.eulerAngles = new Vector3(MyTransform.eulerAngles.x,50,MyTransform.eulerAngles.z);
 									 }else{
-										 MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x,-50,MyTramsform.eulerAngles.z);
+										 MyTransform.eulerAngles = new Vector3(MyTransform.eulerAngles.x,-50,MyTransform.eulerAngles.z);
 									 }
 								 }
 		  					}
 		  						// Moving at player speed minus the minimum makes traffic appear to
 		  						// drive forward at the minimum speed.
-		  						MyTramsform.Translate(-Vector3.forward * Time.deltaTime * (MainScript._moveSpeed-MainScript._moveSpeedMinMin),Space.World);
+		  						MyTransform.Translate(-Vector3.forward * Time.deltaTime * (MainScript._moveSpeed-MainScript._moveSpeedMinMin),Space.World);
 		  					
 		  					}
 							if(MainScript.lights){
 								// With lights on, cars within 4 units of the centre line steer
 								// outward at 5 units per second.
-								if(Mathf.Abs(MyTramsform.position.x)<4){
-									if(MyTramsform.position.x>0){
-										MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x,5,MyTramsform.eulerAngles.z);
-										MyTramsform.Translate(-Vector3.left*Time.deltaTime*5,Space.World);
+								if(Mathf.Abs(MyTransform.position.x)<4){
+									if(MyTransform.position.x>0){
+										MyTransform.eulerAngles = new Vector3(MyTransform.eulerAngles.x,5,MyTransform.eulerAngles.z);
+										MyTransform.Translate(-Vector3.left*Time.deltaTime*5,Space.World);
 									}else{
-										MyTramsform.Translate(Vector3.left*Time.deltaTime*5,Space.World);
-										MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x,-5,MyTramsform.eulerAngles.z);
+										MyTransform.Translate(Vector3.left*Time.deltaTime*5,Space.World);
+										MyTransform.eulerAngles = new Vector3(MyTransform.eulerAngles.x,-5,MyTransform.eulerAngles.z);
 									}		
 								}else{
-									MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x,0,MyTramsform.eulerAngles.z);
+									MyTransform.eulerAngles = new Vector3(MyTransform.eulerAngles.x,0,MyTransform.eulerAngles.z);
 						}
 							}else{
-									MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x,0,MyTramsform.eulerAngles.z);
+									MyTransform.eulerAngles = new Vector3(MyTransform.eulerAngles.x,0,MyTransform.eulerAngles.z);
 							}
 						}
 					
@@ -128,13 +128,13 @@ public class Enemy : MonoBehaviour {
 					break;
 				case E_FC:
 				   if(Lift){
-					   MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x,MyTramsform.eulerAngles.y-3,MyTramsform.eulerAngles.z);
-					   MyTramsform.Translate(Vector3.left * Time.deltaTime*MainScript.last_sp,Space.World);
+					   MyTransform.eulerAngles = new Vector3(MyTransform.eulerAngles.x,MyTransform.eulerAngles.y-3,MyTransform.eulerAngles.z);
+					   MyTransform.Translate(Vector3.left * Time.deltaTime*MainScript.last_sp,Space.World);
 				   }else{
-					   MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x,MyTramsform.eulerAngles.y+3,MyTramsform.eulerAngles.z);
-			           MyTramsform.Translate(-Vector3.left * Time.deltaTime*MainScript.last_sp,Space.World);
+					   MyTransform.eulerAngles = new Vector3(MyTransform.eulerAngles.x,MyTransform.eulerAngles.y+3,MyTransform.eulerAngles.z);
+			           MyTransform.Translate(-Vector3.left * Time.deltaTime*MainScript.last_sp,Space.World);
 				   }
-				  MyTramsform.Translate(Vector3.forward * Time.deltaTime*MainScript.last_sp/3,Space.World);
+				  MyTransform.Translate(Vector3.forward * Time.deltaTime*MainScript.last_sp/3,Space.World);
 					// Both hit states last just over 2 seconds before switching to state 3.
 					if (end_time > 2) {
 						SwitchEnemyCarMoveStart (E_END);
@@ -151,14 +151,14 @@ public class Enemy : MonoBehaviour {
 				  }else{
 					end_time += Time.deltaTime;
 				  }
-				   MyTramsform.eulerAngles = new Vector3(MyTramsform.eulerAngles.x+5,MyTramsform.eulerAngles.y+3,MyTramsform.eulerAngles.z+1);
-				  MyTramsform.Translate(Vector3.up * Time.deltaTime*25f,Space.World);
+				   MyTransform.eulerAngles = new Vector3(MyTransform.eulerAngles.x+5,MyTransform.eulerAngles.y+3,MyTransform.eulerAngles.z+1);
+				  MyTransform.Translate(Vector3.up * Time.deltaTime*25f,Space.World);
 				   if(Lift){
-					   MyTramsform.Translate(Vector3.left * Time.deltaTime*20f,Space.World);
+					   MyTransform.Translate(Vector3.left * Time.deltaTime*20f,Space.World);
 				   }else{
-			           MyTramsform.Translate(-Vector3.left * Time.deltaTime*20f,Space.World);
+			           MyTransform.Translate(-Vector3.left * Time.deltaTime*20f,Space.World);
 				   }
-				    MyTramsform.Translate(-Vector3.forward * Time.deltaTime*MainScript._moveSpeed/20,Space.World);
+				    MyTransform.Translate(-Vector3.forward * Time.deltaTime*MainScript._moveSpeed/20,Space.World);
 					break;
 				case E_NULL:
 					break;

@@ -17,5 +17,5 @@ public class FilePath  {
 	public const string player = "Prefabs/Player/";
 	public const string map = "Prefabs/Map/";
 	public const string UI = "UI/";
-	public const string colorTextue="Mycar/";
+	public const string colorTexture="Mycar/";
 }

@@ -184,10 +184,10 @@ public class MainScript : ContralGameObject
 
     private float goldtime;
     private int goldalgorithm;
-    private int goldpint;
+    private int goldpoint;
     private bool gold_tru;
 
-    private float enabe_time;
+    private float enable_time;
 
     private float yindaoTime;
 
@@ -279,7 +279,7 @@ public class MainScript : ContralGameObject
 
     public static bool lights = false;		//激光是否生效
     private float lights_time = 10;	//激光使用时间
-    private float ligts_lasttime;
+    private float lights_lasttime;
 
     public static int Overtake = 0;	//超车数
     public static int Overtaking = 0;	//记录超车中数量
@@ -288,7 +288,7 @@ public class MainScript : ContralGameObject
     private int GainGold;//获得金币数量
 
     private float magnet_time = 5;	//磁场作用时间
-    private float magent_lasttime;
+    private float magnet_lasttime;
     public static bool Magnet = false;//吸引磁场开关
 
     private bool ingTask;
@@ -514,7 +514,7 @@ public class MainScript : ContralGameObject
     }
 
     /// <summary>
-    /// Plays even if the sound is already playing, so it can restart it. Unlike PlayMusie, it does
+    /// Plays even if the sound is already playing, so it can restart it. Unlike PlayMusic, it does
     /// not check for an existing play.
     /// </summary>
     public static void boomm(AudioSource au)
@@ -526,7 +526,7 @@ public class MainScript : ContralGameObject
         else return;
     }
 
-    public static void PlayMusie(AudioSource audio)
+    public static void PlayMusic(AudioSource audio)
     {
         if (MusicSetting == true)
         {
@@ -539,7 +539,7 @@ public class MainScript : ContralGameObject
     }
 
 
-    public static void StopMusie(AudioSource audio)
+    public static void StopMusic(AudioSource audio)
     {
         audio.Stop();
     }
@@ -548,7 +548,7 @@ public class MainScript : ContralGameObject
     /// Overload used for the engine loop. It stays silent after a crash so the loop does not come
     /// back during the spin-out.
     /// </summary>
-    public static void PlayMusie(AudioSource audio, bool it)
+    public static void PlayMusic(AudioSource audio, bool it)
     {
         if (is_des == true) return;
 
@@ -588,7 +588,7 @@ public class MainScript : ContralGameObject
     /// </summary>
     void Speed_3ST()
     {
-        runmise();
+        runmusic();
         liuguang.SetActiveRecursively(true);
         if (_addMoveSpeedTime > 0)
         {
@@ -620,9 +620,9 @@ public class MainScript : ContralGameObject
         }
     }
 
-    void runmise()
+    void runmusic()
     {
-        PlayMusie(music_run, false);//开启持续加速音效
+        PlayMusic(music_run, false);//开启持续加速音效
     }
 
     /// <summary>
@@ -631,7 +631,7 @@ public class MainScript : ContralGameObject
     /// </summary>
     void Speed_2ST()
     {
-        runmise();//加速
+        runmusic();//加速
         for (int i = 0; i < weiqi.Length; i++)
         {
             weiqi[i].gameObject.SetActiveRecursively(true);
@@ -1075,17 +1075,17 @@ public class MainScript : ContralGameObject
         //产生金币
         if (!gold_tru)
         {
-            if (enabe_time > Rand_time)
+            if (enable_time > Rand_time)
             {
                 gold_tru = true;
                 // The integer overload of Random.Range excludes the upper bound, so this gives 1
                 // or 2.
                 Rand_time = UnityEngine.Random.Range(1, 3);
-                enabe_time = 0;
+                enable_time = 0;
             }
             else
             {
-                enabe_time += Time.deltaTime * (_moveSpeed / _moveSpeedMax);
+                enable_time += Time.deltaTime * (_moveSpeed / _moveSpeedMax);
             }
         }
 
@@ -1096,10 +1096,10 @@ public class MainScript : ContralGameObject
             {
                 goldlist = UnityEngine.Random.Range(2, 5);
                 goldalgorithm = 0;
-                goldpint = UnityEngine.Random.Range(0, 5);
+                goldpoint = UnityEngine.Random.Range(0, 5);
                 gold_tru = false;
             }
-            IocnManager.AddMember(ObjName.iocnName[2], "IconAll", new Vector3(pointlist[goldpint], 1.5f, -22));
+            IocnManager.AddMember(ObjName.iocnName[2], "IconAll", new Vector3(pointlist[goldpoint], 1.5f, -22));
             goldtime = 0;
         }
         else
@@ -1230,15 +1230,15 @@ public class MainScript : ContralGameObject
         //产生金币
         if (!gold_tru)
         {
-            if (enabe_time > Rand_time)
+            if (enable_time > Rand_time)
             {
                 gold_tru = true;
                 Rand_time = UnityEngine.Random.Range(1, 3);
-                enabe_time = 0;
+                enable_time = 0;
             }
             else
             {
-                enabe_time += Time.deltaTime * (_moveSpeed / _moveSpeedMax);
+                enable_time += Time.deltaTime * (_moveSpeed / _moveSpeedMax);
             }
         }
 
@@ -1249,10 +1249,10 @@ public class MainScript : ContralGameObject
             {
                 goldlist = UnityEngine.Random.Range(2, 5);
                 goldalgorithm = 0;
-                goldpint = UnityEngine.Random.Range(0, 5);
+                goldpoint = UnityEngine.Random.Range(0, 5);
                 gold_tru = false;
             }
-            IocnManager.AddMember(ObjName.iocnName[2], "IconAll", new Vector3(pointlist[goldpint], 1.5f, -22));
+            IocnManager.AddMember(ObjName.iocnName[2], "IconAll", new Vector3(pointlist[goldpoint], 1.5f, -22));
             goldtime = 0;
         }
         else
@@ -1382,7 +1382,7 @@ public class MainScript : ContralGameObject
                     break;
                 case 3:				//吸住磁场
                     Magnet = true;
-                    magent_lasttime = 0;
+                    magnet_lasttime = 0;
 
                     break;
                 // Rough ground costs 20 speed on each hit. The value can go below brake speed
@@ -1394,7 +1394,7 @@ public class MainScript : ContralGameObject
 
                     if (wudi == false)
                     {
-                        PlayMusie(music_turn);
+                        PlayMusic(music_turn);
                         _moveSpeed -= 20;
                         Debug.Log(" id " + mDaoju.ID);
                     }
@@ -1417,7 +1417,7 @@ public class MainScript : ContralGameObject
 
                     is_des = true;
                     music_run.Stop();
-                    PlayMusie(music_hurt);
+                    PlayMusic(music_hurt);
 
                     break;
                 default:
@@ -1429,7 +1429,7 @@ public class MainScript : ContralGameObject
         {
             is_des = true;
             music_run.Stop();
-            PlayMusie(music_hurt);
+            PlayMusic(music_hurt);
         }
 
         if (other.gameObject.layer == 8)
@@ -1447,7 +1447,7 @@ public class MainScript : ContralGameObject
             print("wudi === " + wudi);
 
             music_run.Stop();
-            PlayMusie(music_hurt);
+            PlayMusic(music_hurt);
             is_des = true;
         }
     }
@@ -1476,13 +1476,13 @@ public class MainScript : ContralGameObject
         miao = 0;
         fen = 0;
         shacheindex = 0;
-        ligts_lasttime = 0;
+        lights_lasttime = 0;
         lights = false;
         music_jc.Stop();
         Overtake = 0;
         Overtaking = 0;
         overtime = 0;
-        magent_lasttime = 0;
+        magnet_lasttime = 0;
         Magnet = false;
         gold_ef.SetActiveRecursively(false);
         _moveSpeed = _moveSpeedMin;
@@ -1505,7 +1505,7 @@ public class MainScript : ContralGameObject
         mYcar.transform.eulerAngles = new Vector3(0, 0, 0);
         Overtake = 0;
         Overtaking = 0;
-        ligts_lasttime = 0;
+        lights_lasttime = 0;
         lights = false;
         music_jc.Stop();
         shacheindex = 0;
@@ -1515,7 +1515,7 @@ public class MainScript : ContralGameObject
         overtime = 0;
         is_des = false;
         _moveSpeed = _moveSpeedMin;
-        magent_lasttime = 0;
+        magnet_lasttime = 0;
         Magnet = false;
         gold_ef.SetActiveRecursively(false);
         _manipulation = 0;
@@ -1606,7 +1606,7 @@ public class MainScript : ContralGameObject
             {
                 if (Mathf.Abs(_manipulation) >= 0.7f)
                 {
-                    PlayMusie(music_turn);
+                    PlayMusic(music_turn);
                 }
                 mYcar.transform.eulerAngles = new Vector3(mYcar.transform.eulerAngles.x, -_manipulation * _manipulationSpeed / 2, mYcar.transform.eulerAngles.z);
             }
@@ -1859,7 +1859,7 @@ public class MainScript : ContralGameObject
                 if (GameTouch.touchStates[i] == GameTouch.TS_UP)
                 {
                     GameTouch.touchStates[i] = GameTouch.TS_FREE;
-                    PlayMusie(music_click);
+                    PlayMusic(music_click);
                     return true;
                 }
             }
@@ -2039,7 +2039,7 @@ public class MainScript : ContralGameObject
     /// </summary>
     void Missile()
     {
-        PlayMusie(fashe);
+        PlayMusic(fashe);
         for (int i = 0; i < 5; i++)
         {
             Instantiate(miss, new Vector3(pointlist[i], 1, -70 + missz[i]), miss.transform.rotation);
@@ -2272,7 +2272,7 @@ public class MainScript : ContralGameObject
             }
             SwitchGameStar(G_STOP);
             stopindex = 0;
-            StopMusie(music_run);
+            StopMusic(music_run);
             Time.timeScale = 0;
         }
 
@@ -2459,7 +2459,7 @@ public class MainScript : ContralGameObject
     {
         if (muse == true && Sound == true)
         {
-            PlayMusie(boon);
+            PlayMusic(boon);
             muse = false;
         }
     }
@@ -2571,14 +2571,14 @@ public class MainScript : ContralGameObject
     {
         if (lights == true)
         {
-            if (ligts_lasttime < lights_time)
+            if (lights_lasttime < lights_time)
             {
-                PlayMusie(music_jc);
-                ligts_lasttime += Time.fixedDeltaTime; //辅助控制花舞作用时间
+                PlayMusic(music_jc);
+                lights_lasttime += Time.fixedDeltaTime; //辅助控制花舞作用时间
             }
             else
             {
-                ligts_lasttime = 0;
+                lights_lasttime = 0;
                 lights = false;
             }
         }
@@ -2593,13 +2593,13 @@ public class MainScript : ContralGameObject
         if (Magnet == true)
         {
             gold_ef.SetActiveRecursively(true);
-            if (magent_lasttime < magnet_time)
+            if (magnet_lasttime < magnet_time)
             {
-                magent_lasttime += Time.deltaTime;	//辅助控制磁场作用时间
+                magnet_lasttime += Time.deltaTime;	//辅助控制磁场作用时间
             }
             else
             {
-                magent_lasttime = 0;
+                magnet_lasttime = 0;
                 Magnet = false;
             }
 
@@ -2815,7 +2815,7 @@ public class MainScript : ContralGameObject
         }
         GUI.EndGroup();
 
-        if (ReanIndex == 3)
+        if (ReadIndex == 3)
         {
             GUI.Box(new Rect(125 - (ready / 2), 300 - (ready / 2), 230 + ready, 107 + ready), string.Empty, "r3");
         }
@@ -2993,7 +2993,7 @@ public class MainScript : ContralGameObject
         switch (winindex)
         {
             case 0:
-                PlayMusie(shengli);
+                PlayMusic(shengli);
                 CarMoveStart = CAR_0ST;
                 liuguang.SetActiveRecursively(false);
                 if (lihuaindex < 3)
@@ -3045,7 +3045,7 @@ public class MainScript : ContralGameObject
                             winindex = 2;
                             return;
                         }
-                        PlayMusie(score);
+                        PlayMusic(score);
                         starno++;
                     }
                 }
@@ -3093,7 +3093,7 @@ public class MainScript : ContralGameObject
     }
     #region 运行321
     private float Readtime;					//off ligt 
-    private int ReanIndex;
+    private int ReadIndex;
     private float readx;
     private float ready;
     private float readspeed = 15;
@@ -3119,7 +3119,7 @@ public class MainScript : ContralGameObject
     /// </summary>
     void Run_ready()
     {
-        if (ReanIndex == 3)
+        if (ReadIndex == 3)
         {
             if (ready + 4 < 30)
             {
@@ -3128,7 +3128,7 @@ public class MainScript : ContralGameObject
             else
             {
                 ready = 30;
-                ReanIndex = 0;
+                ReadIndex = 0;
                 ready = 0;
                 readx = 0;
                 SwitchGameStar(G_START);
@@ -3136,17 +3136,17 @@ public class MainScript : ContralGameObject
         }
         else
         {
-            if (readx - readspeed > -108 - ReanIndex * 108)
+            if (readx - readspeed > -108 - ReadIndex * 108)
             {
                 readx -= readspeed;
-                PlayMusie(music_Sound321);
+                PlayMusic(music_Sound321);
             }
             else
             {
-                readx = -108 - ReanIndex * 108;
+                readx = -108 - ReadIndex * 108;
                 if (Readtime > 0.8f)
                 {
-                    ReanIndex++;
+                    ReadIndex++;
                     Readtime = 0;
                 }
                 else

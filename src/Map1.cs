@@ -65,7 +65,7 @@ public class Map1 : MonoBehaviour
 	{
 		floorScreenSize = Camera.main.WorldToScreenPoint(new Vector3(floorSize.x, 0, floorSize.y));
 	}
-    public static float GetCameraTranlateX_Max()
+    public static float GetCameraTranslateX_Max()
     {
         if (floorSize.x <= photoSize.x)
             return 0;

@@ -194,9 +194,9 @@ public class MemberManager
 	{
 		return CreateMember (source, father, source.transform.position, source.transform.rotation);
 	}
-	GameObject CreateMember(GameObject source,Transform father,Vector3 position,Quaternion rotaion)
+	GameObject CreateMember(GameObject source,Transform father,Vector3 position,Quaternion rotation)
 	{
-		GameObject newObj = Object.Instantiate (source, position, rotaion) as GameObject;
+		GameObject newObj = Object.Instantiate (source, position, rotation) as GameObject;
 		newObj.transform.parent = father;
 		// Instantiate adds "(Clone)" to the name, so the source name is copied back;
 		// ShowMember(name, branch) matches on this name.
@@ -207,9 +207,9 @@ public class MemberManager
 	/// Unlike the GameObject overload, this one keeps the "(Clone)" name, so name-based reuse will
 	/// not find it.
 	/// </summary>
-	GameObject CreateMember(Object source,Transform father,Vector3 position,Quaternion rotaion)
+	GameObject CreateMember(Object source,Transform father,Vector3 position,Quaternion rotation)
 	{
-		GameObject newObj = Object.Instantiate (source, position, rotaion) as GameObject;
+		GameObject newObj = Object.Instantiate (source, position, rotation) as GameObject;
 		newObj.transform.parent = father;
 		return newObj;
 	}

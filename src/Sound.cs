@@ -173,11 +173,11 @@ public class Sound : MonoBehaviour
 		if(names.TryGetValue(key,out name))
 			PlaySound (name);
 	}
-	public static void PlaySound(byte key,float vomuleScale)
+	public static void PlaySound(byte key,float volumeScale)
 	{
 		string name;
 		if(names.TryGetValue(key,out name))
-			PlaySound (name,vomuleScale);
+			PlaySound (name,volumeScale);
 	}
 
 	public static void SetMusic(bool open)

@@ -2,12 +2,12 @@ using UnityEngine;
 public class baozhatexiao : MonoBehaviour
 {
 	//baoza爆炸显示预置物
-	Transform MyTramsform;
+	Transform MyTransform;
 	public float time;
 	float dltime;
 	void Start ()
 	{
-		MyTramsform=this.transform;
+		MyTransform=this.transform;
 	}
 	void Update ()
 	{
@@ -17,7 +17,7 @@ public class baozhatexiao : MonoBehaviour
 			Destroy(this.transform.gameObject);
 		}
 		// Drifts backward along world Z at half of MainScript._moveSpeed.
-		MyTramsform.Translate(-Vector3.forward*Time.deltaTime*MainScript._moveSpeed/2,Space.World);
+		MyTransform.Translate(-Vector3.forward*Time.deltaTime*MainScript._moveSpeed/2,Space.World);
 	}
 }
 
