@@ -14,7 +14,7 @@ public class Enemy : MonoBehaviour {
 	private Transform MyTransform;
 	public int EnemyStart;
 	public int ID;
-	private bool Lift;
+	private bool Left;
 	private bool Ai;
 	private float end_time;
 	void Start () {
@@ -33,21 +33,21 @@ public class Enemy : MonoBehaviour {
 		end_time = 0;
 		Ai = false;
 				
-		// Lift records which side the car spawned on; a hit on layer 11 re-sets it from the
+		// Left records which side the car spawned on; a hit on layer 11 re-sets it from the
 		// player's side so it flies away from the player.
 		if(transform.position.x>0){
-			Lift = false;
+			Left = false;
 		}else{
-			Lift = true;
+			Left = true;
 		}
 	}
 	void OnTriggerEnter(Collider other){
 		switch(other.gameObject.layer){
 		  			case 11:
 						if(transform.position.x > MainScript.mYcar.position.x){
-							Lift = false;
+							Left = false;
 						}else{
-							Lift = true;
+							Left = true;
 						}
 						SwitchEnemyCarMoveStart(E_FC);
 		  				break;
@@ -127,7 +127,7 @@ public class Enemy : MonoBehaviour {
 				    
 					break;
 				case E_FC:
-				   if(Lift){
+				   if(Left){
 					   MyTransform.eulerAngles = new Vector3(MyTransform.eulerAngles.x,MyTransform.eulerAngles.y-3,MyTransform.eulerAngles.z);
 					   MyTransform.Translate(Vector3.left * Time.deltaTime*MainScript.last_sp,Space.World);
 				   }else{
@@ -153,7 +153,7 @@ public class Enemy : MonoBehaviour {
 				  }
 				   MyTransform.eulerAngles = new Vector3(MyTransform.eulerAngles.x+5,MyTransform.eulerAngles.y+3,MyTransform.eulerAngles.z+1);
 				  MyTransform.Translate(Vector3.up * Time.deltaTime*25f,Space.World);
-				   if(Lift){
+				   if(Left){
 					   MyTransform.Translate(Vector3.left * Time.deltaTime*20f,Space.World);
 				   }else{
 			           MyTransform.Translate(-Vector3.left * Time.deltaTime*20f,Space.World);

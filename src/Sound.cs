@@ -118,7 +118,7 @@ public class Sound : MonoBehaviour
 	/// <summary>
 	/// Ignores openMusic and openSound. The same name only resumes the clip, without reloading it.
 	/// </summary>
-	public static void PlayerLooper(string name)
+	public static void PlayLooper(string name)
 	{
 		if (loopName == name) {
 			if(!soundLooper.isPlaying)
@@ -137,11 +137,11 @@ public class Sound : MonoBehaviour
 			soundLooper.Pause ();
 	}
 
-	public static void PlayerLooper(byte key)
+	public static void PlayLooper(byte key)
 	{
 		string name;
 		if(names.TryGetValue(key,out name))
-			PlayerLooper(name);
+			PlayLooper(name);
 	}
 
 	public static void PlaySound(string name)

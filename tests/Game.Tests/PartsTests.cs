@@ -75,7 +75,7 @@ public class PartsTests
 		Assert.Equal("race", Sound.soundPlayer.clip.name);
 		Assert.True(Sound.soundPlayer.isPlaying);
 
-		Sound.PlayerLooper(Sound.OPEN);
+		Sound.PlayLooper(Sound.OPEN);
 		Assert.Equal("open", Sound.soundLooper.clip.name);
 		Assert.True(Sound.soundLooper.isPlaying);
 		Sound.PauseLooper();
