@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 10 to 14: achievements, the win, the pause, the end screen and the shop.
+// Achievements, the win, the pause, the end screen and the shop.
 public class EndTests
 {
 	/// <summary>Map 0 shortened to 100 metres with the given par times, put back afterwards.</summary>

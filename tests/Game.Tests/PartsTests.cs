@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 17 to 22: the parts a scene attaches or scripts call.
+// The parts a scene attaches or scripts call.
 public class PartsTests
 {
 	/// <summary>A fresh engine with the example's prefabs, and one object built as a scene builds it.</summary>

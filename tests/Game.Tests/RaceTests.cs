@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 3 to 9: the race start, driving, traffic, pickups, item buttons, crashes and the HUD.
+// The race start, driving, traffic, pickups, item buttons, crashes and the HUD.
 public class RaceTests
 {
 	[Fact]

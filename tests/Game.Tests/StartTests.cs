@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1, 2, 15 and 16: the start, the menu, billing and the saves.
+// The start, the menu, billing and the saves.
 public class StartTests
 {
 	[Fact]
