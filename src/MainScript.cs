@@ -2337,7 +2337,7 @@ public class MainScript : ContralGameObject
 
         GUI.Box(new Rect(152, 690, 178, 128), string.Empty, "Biao");										//表的背景
         // The number shown is speed * 2.5. Example: 40 is shown as 100.
-        GUI.Box(new Rect(225, 750, 0, 0), string.Empty + ((int)(_moveSpeed / 120 * 300)) + "", "sudu");	//速度
+        GUI.Box(new Rect(225, 750, 0, 0), string.Empty + (int)(_moveSpeed / 120 * 300), "sudu");	//速度
         oldMatrix = GUI.matrix;																				//保留旧GUI矩阵 
         // The needle turns 160 degrees over speeds 0..120, starting 270 degrees clockwise. At
         // speed 60 it points at 270 + 80 degrees.
